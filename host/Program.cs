@@ -1,0 +1,173 @@
+// The start: Unity's part. It holds the scene list, builds each scene's objects in code wired to the scripts'
+// public fields, runs the frame loop and takes the player's input from standard input, a command a line.
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    static readonly Action[] Scenes = { null, MainMenuScene, null, null, null };
+    public static int Scene;
+
+    public static void Main()
+    {
+        bool quit = false;
+        Application.quitting += () => quit = true;
+        Start(1);
+        string line;
+        while (!quit && (line = Console.ReadLine()) != null && Command(line))
+        {
+        }
+    }
+
+    public static void Start(int scene)
+    {
+        foreach (Transform transform in GameObject.FindObjectsOfType<Transform>(true))
+        {
+            GameObject.Destroy(transform.gameObject);
+        }
+        Input.mouseHeld = false;
+        SceneManager.BuildScene = Build;
+        SceneManager.LoadScene(scene);
+        Engine.Step();
+    }
+
+    static void Build(int index)
+    {
+        Scene = index;
+        if (Scenes[index] == null)
+        {
+            Console.WriteLine("scene " + index + " holds no script of this project: it is empty");
+            return;
+        }
+        Console.WriteLine("scene " + index);
+        Make("Main Camera", 0, 0).AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+        Scenes[index]();
+    }
+
+    public static bool Command(string line)
+    {
+        string[] words = line.Trim().Split(' ', 2);
+        string argument = words.Length > 1 ? words[1].Trim() : "";
+        try
+        {
+            switch (words[0])
+            {
+                case "tap": Tap(argument); break;
+                case "press": Press(argument); break;
+                case "move": Glide(argument); break;
+                case "release": Input.mouseHeld = false; Engine.Step(); break;
+                case "key": Input.KeysDown.Add(Enum.Parse<KeyCode>(argument)); Engine.Step(); break;
+                case "wait": Wait(float.Parse(argument, CultureInfo.InvariantCulture)); break;
+                case "show": Show(); break;
+                case "quit": return false;
+                case "": break;
+                default: Console.WriteLine("commands: tap NAME, press NAME, move NAME or X,Y, release, key Escape, wait SECONDS, show, quit"); break;
+            }
+        }
+        catch (Exception e) when (e is FormatException || e is ArgumentException)
+        {
+            Console.WriteLine("can't read: " + line);
+        }
+        return true;
+    }
+
+    static Vector3? Where(string target)
+    {
+        string[] xy = target.Split(',');
+        if (xy.Length == 2) return new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0);
+        GameObject found = GameObject.Find(target);
+        if (found == null) Console.WriteLine("no " + target + " on screen");
+        return found?.transform.position;
+    }
+
+    static void Tap(string name)
+    {
+        Button button = GameObject.Find(name)?.GetComponent<Button>();
+        if (button == null)
+        {
+            Press(name);
+            Input.mouseHeld = false;
+        }
+        else button.onClick();
+        Engine.Step();
+    }
+
+    static void Press(string target)
+    {
+        Vector3? point = Where(target);
+        if (point == null) return;
+        Input.mousePosition = Camera.main.WorldToScreenPoint(point.Value);
+        Input.mouseHeld = true;
+        Engine.Step();
+    }
+
+    static void Glide(string target)
+    {
+        Vector3? point = Where(target);
+        if (point == null) return;
+        Vector3 from = Camera.main.ScreenToWorldPoint(Input.mousePosition), way = point.Value - from;
+        int steps = Math.Max(1, (int)Math.Ceiling(Math.Sqrt(way.x * way.x + way.y * way.y) / 0.1));
+        for (int i = 1; i <= steps; i++)
+        {
+            Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(from.x + way.x * i / steps, from.y + way.y * i / steps, 0));
+            Engine.Step();
+        }
+    }
+
+    static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds * 60); i++)
+        {
+            Engine.Step();
+        }
+    }
+
+    static void Show()
+    {
+        foreach (Transform transform in GameObject.FindObjectsOfType<Transform>())
+        {
+            Vector3 position = transform.position, scale = transform.localScale;
+            string line = FormattableString.Invariant($"{transform.gameObject.name} ({position.x:0.##}, {position.y:0.##})");
+            if (scale.x != 1 || scale.y != 1) line += FormattableString.Invariant($" scale ({scale.x:0.##}, {scale.y:0.##})");
+            if (transform.eulerAngles.z != 0) line += FormattableString.Invariant($" rotation {transform.eulerAngles.z:0.#}");
+            tk2dSprite sprite = transform.GetComponent<tk2dSprite>();
+            if (sprite != null) line += FormattableString.Invariant($" alpha {sprite.color.a:0.##}");
+            Console.WriteLine(line);
+        }
+    }
+
+    static GameObject Make(string name, float x, float y, GameObject parent = null, bool active = true)
+    {
+        GameObject made = new GameObject(name);
+        made.transform.parent = parent?.transform;
+        made.transform.localPosition = new Vector3(x, y, 0);
+        made.SetActive(active);
+        return made;
+    }
+
+    static GameObject MakeButton(string name, Action click, float x, float y, GameObject parent = null, bool active = true)
+    {
+        GameObject made = Make(name, x, y, parent, active);
+        made.AddComponent<Button>().onClick = click;
+        return made;
+    }
+
+    static void MainMenuScene()
+    {
+        GameObject loading = Make("Loading", 0, 0);
+        Make("LoadingBar", 0, -3, loading).transform.localScale = new Vector3(0, 1, 1);
+        loading.AddComponent<LoadingScript>();
+        Make("Music", 0, 0).AddComponent<MusicControllar>();
+        MainMenu menu = Make("MainMenu", 0, 0).AddComponent<MainMenu>();
+        menu.StarParticles = Make("StarParticles", 0, 0, null, false);
+        menu.ExitMenu = Make("ExitMenu", 0, 0, null, false);
+        MakeButton("Yes", menu.Exit, -1, 0, menu.ExitMenu);
+        MakeButton("No", menu.ExitPanel, 1, 0, menu.ExitMenu);
+        MakeButton("Play", menu.LevelSelection, 0, -1);
+        MakeButton("RateUs", menu.RateUs, -3, -3);
+        MakeButton("MoreFun", menu.MoreFun, 3, -3);
+    }
+}
