@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    static readonly Action[] Scenes = { null, MainMenuScene, null, null, null };
+    static readonly Action[] Scenes = { null, MainMenuScene, PartsScene, null, null };
     public static int Scene;
 
     public static void Main()
@@ -169,5 +169,19 @@ public static class Program
         MakeButton("Play", menu.LevelSelection, 0, -1);
         MakeButton("RateUs", menu.RateUs, -3, -3);
         MakeButton("MoreFun", menu.MoreFun, 3, -3);
+    }
+
+    static void PartsScene()
+    {
+        PartsSelection selection = Make("PartsSelection", 0, 0).AddComponent<PartsSelection>();
+        selection.StarPartsBoy = new[] { Make("NeckStar", -3, 2, null, false), Make("ArmStar", 0, 2, null, false), Make("BackStar", 3, 2, null, false) };
+        selection.BodyTick = Make("BodyTick", -3, -2, null, false);
+        selection.ArmTick = Make("ArmTick", 0, -2, null, false);
+        selection.BodyBackTick = Make("BodyBackTick", 3, -2, null, false);
+        selection.NextButton = MakeButton("NextButton", selection.NextButtonAction, 6, -4, null, false);
+        MakeButton("Neck", selection.BoyBodyFunc, -3, 0);
+        MakeButton("Arm", selection.BoyArmFunc, 0, 0);
+        MakeButton("BodyBack", selection.BoyBodyBackFunc, 3, 0);
+        MakeButton("Back", selection.BackButton, -6, 4);
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class MainMenuTests : GameTest
@@ -23,8 +22,7 @@ public class MainMenuTests : GameTest
         Play("tap Play", "wait 1.1");
         Assert.Equal(2, Program.Scene);
         Assert.Single(GameObject.FindObjectsOfType<MusicControllar>());
-        SceneManager.LoadScene(1);
-        Play("wait 0.1");
+        Play("tap Back");
         Assert.Equal(1, Program.Scene);
         Assert.Single(GameObject.FindObjectsOfType<MusicControllar>());
     }
