@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    static readonly Action[] Scenes = { null, MainMenuScene, PartsScene, null, null };
+    static readonly Action[] Scenes = { null, MainMenuScene, PartsScene, CleaningScene, null };
     public static int Scene;
 
     public static void Main()
@@ -155,6 +155,22 @@ public static class Program
         return made;
     }
 
+    static GameObject Tool(string name, float x, float y, float scale, bool active)
+    {
+        GameObject tool = Make(name, x, y, null, active);
+        tool.transform.localScale = new Vector3(scale, scale, 1);
+        tool.AddComponent<BoxCollider>();
+        tool.AddComponent<AudioSource>().enabled = false;
+        return tool;
+    }
+
+    static GameObject Stain(string name, float x, float y, GameObject parent = null, bool active = true)
+    {
+        GameObject stain = Make(name, x, y, parent, active);
+        stain.AddComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+        return stain;
+    }
+
     static void MainMenuScene()
     {
         GameObject loading = Make("Loading", 0, 0);
@@ -183,5 +199,68 @@ public static class Program
         MakeButton("Arm", selection.BoyArmFunc, 0, 0);
         MakeButton("BodyBack", selection.BoyBodyBackFunc, 3, 0);
         MakeButton("Back", selection.BackButton, -6, 4);
+    }
+
+    static void CleaningScene()
+    {
+        CleaningMainScript cleaning = Make("CleaningMain", 0, 0).AddComponent<CleaningMainScript>();
+        cleaning.Characters = Make("Characters", 0, 0);
+        Make("NeckCustomer", 0, 0, cleaning.Characters, false);
+        Make("ArmCustomer", 0, 0, cleaning.Characters, false);
+        Make("BackCustomer", 0, 0, cleaning.Characters, false);
+        cleaning.StarPart = Make("StarPart", 0, 3, null, false);
+        cleaning.PBar = Make("PBar", 6, 0, null, false);
+        Make("PBarFill", 0, 0, cleaning.PBar).transform.localScale = new Vector3(1, 0, 1);
+        GameObject cottonPointer = Make("CottonPointer", 0, -2.5f, null, false);
+        cottonPointer.AddComponent<ItweenEffect>();
+
+        PovidoneBottel povidone = Tool("Povidone", -2.18f, -3.73f, 1.1f, true).AddComponent<PovidoneBottel>();
+        Make("Drop", 0, 0.6f, povidone.gameObject, false);
+        povidone.PovidoneHint = Make("PovidoneHint", -2.18f, -2.6f);
+        povidone.PovidoneHint.AddComponent<ScaleUpdown>();
+        povidone.CottonPointer = cottonPointer;
+        povidone.Cotton = Tool("Cotton", 0, -4, 1.1f, true);
+        povidone.Cotton.GetComponent<BoxCollider>().enabled = false;
+        Make("CottonTarget", 0, 0, povidone.Cotton).AddComponent<BoxCollider>().enabled = false;
+        Stain("WetCotton", 0, 0, povidone.Cotton, false);
+
+        CottonDrag cotton = povidone.Cotton.AddComponent<CottonDrag>();
+        cotton.StarPart = cleaning.StarPart;
+        cotton.Pbar = cleaning.PBar;
+        cotton.CottonPointer = cottonPointer;
+        cotton.CottonEffect = Stain("CottonEffect", 0, 1);
+        cotton.CottonEffect.AddComponent<BoxCollider>();
+
+        InjectionScript injection = Tool("Injection", 7, -4, 0.8f, false).AddComponent<InjectionScript>();
+        injection.transform.eulerAngles = new Vector3(0, 0, -90);
+        Make("Barrel", 0, 0, injection.gameObject);
+        Make("Liquid", 0, 0, injection.gameObject);
+        Make("Plunger", 0, 0.3f, injection.gameObject);
+        injection.StarPart = cleaning.StarPart;
+        injection.InjectionPoint = Make("InjectionPoint", -0.6f, 1, null, false);
+        injection.InjectionPoint.AddComponent<BoxCollider>();
+        cotton.Injection = injection.gameObject;
+
+        TissueDrag tissue = Tool("Tissue", 7, -3.86f, 1, false).AddComponent<TissueDrag>();
+        Make("FoldedTissue", 0, 0, tissue.gameObject);
+        Make("OpenTissue", 0, 0, tissue.gameObject, false);
+        tissue.Pbar = cleaning.PBar;
+        tissue.SprayPoint = Stain("SprayEffect", 0, 1.5f);
+        tissue.SprayPoint.AddComponent<BoxCollider>();
+        tissue.TattooDrawButton = MakeButton("TattooDrawButton", cleaning.DesignTattoo, 5, -4, null, false);
+        GameObject sprayPoint = Make("SprayPoint", 0, 1.5f, null, false);
+        sprayPoint.AddComponent<BoxCollider>();
+        SprayScript[] sprays = { Tool("SprayBottle", 7, -3.69f, 0.9f, false).AddComponent<SprayScript>(), Tool("SprayBottle2", 7, -3.69f, 0.9f, false).AddComponent<SprayScript>() };
+        foreach (SprayScript spray in sprays)
+        {
+            spray.transform.eulerAngles = new Vector3(0, 0, 30);
+            Make("Mist", 0, 0.6f, spray.gameObject, false);
+            spray.StarPart = cleaning.StarPart;
+            spray.Tissue = tissue.gameObject;
+            spray.SprayPoint = sprayPoint;
+            spray.SprayEffect = tissue.SprayPoint;
+        }
+        injection.SprayBottel = sprays[0].gameObject;
+        tissue.SprayBottel = sprays[1].gameObject;
     }
 }

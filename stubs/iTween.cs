@@ -94,7 +94,7 @@ public class iTween : MonoBehaviour
         Vector3 value = Value;
         for (int i = 0; i < 3; i++)
         {
-            if (args.ContainsKey(Axes[i])) value[i] = from[i] + (to[i] - from[i]) * part;
+            if (args.ContainsKey(Axes[i])) value[i] = from[i] * (1 - part) + to[i] * part;
         }
         Value = value;
         if (part < 1f) return;
