@@ -171,6 +171,35 @@ public static class Program
         return stain;
     }
 
+    static GameObject Box(string name, float x, float y, GameObject parent, float size, string tag)
+    {
+        GameObject box = Make(name, x, y, parent);
+        box.transform.localScale = new Vector3(size, size, 1);
+        box.AddComponent<BoxCollider>();
+        box.tag = tag;
+        return box;
+    }
+
+    static GameObject Designs(string name)
+    {
+        GameObject designs = Make(name, 0, 1);
+        for (int i = 0; i < 5; i++)
+        {
+            Make(name + i, 0, 0, designs, false);
+        }
+        return designs;
+    }
+
+    static GameObject Panel(string name, string buttons, params Action[] designs)
+    {
+        GameObject panel = Make(name, -12, 0, null, false);
+        for (int i = 0; i < designs.Length; i++)
+        {
+            MakeButton(buttons + i, designs[i], 0, 3 - 1.5f * i, panel);
+        }
+        return panel;
+    }
+
     static void MainMenuScene()
     {
         GameObject loading = Make("Loading", 0, 0);
@@ -262,5 +291,37 @@ public static class Program
         }
         injection.SprayBottel = sprays[0].gameObject;
         tissue.SprayBottel = sprays[1].gameObject;
+
+        cleaning.GridBg = Make("GridBg", 0, 0, null, false);
+        cleaning.Table = Make("Table", 0, -4);
+        cleaning.Button = tissue.TattooDrawButton;
+        cleaning.NeckTattoos = Designs("NeckTattoos");
+        cleaning.ArmTattoos = Designs("ArmTattoos");
+        cleaning.BodyTattoos = Designs("BodyTattoos");
+        cleaning.NeckTattooPanel = Panel("NeckTattooPanel", "NeckTattoo", cleaning.NeckTattoo0, cleaning.NeckTattoo1, cleaning.NeckTattoo2, cleaning.NeckTattoo3, cleaning.NeckTattoo4);
+        cleaning.ArmTattooPanel = Panel("ArmTattooPanel", "ArmTattoo", cleaning.ArmTattoo0, cleaning.ArmTattoo1, cleaning.ArmTattoo2, cleaning.ArmTattoo3, cleaning.ArmTattoo4);
+        cleaning.BodyPartTattooPanel = Panel("BodyPartTattooPanel", "BodyTattoo", cleaning.BodyTattoo0, cleaning.BodyTattoo1, cleaning.BodyTattoo2, cleaning.BodyTattoo3, cleaning.BodyTattoo4);
+        cleaning.MaskOBJ = Make("MaskOBJ", 0, 1, null, false);
+        for (int i = 0; i < 11; i++)
+        {
+            Box("Mask" + i, -1.5f + 0.3f * i, 0, cleaning.MaskOBJ, 0.3f, "Mask");
+        }
+        for (int i = 0; i < 5; i++)
+        {
+            Box("EndCollider" + i, -1.2f + 0.6f * i, 0, cleaning.MaskOBJ, 0.2f, "Collider");
+        }
+
+        TattooMachine machine = Tool("TattooMachine", -7, -2.7f, 1, false).AddComponent<TattooMachine>();
+        machine.transform.position = new Vector3(-7, -2.7f, -0.85f);
+        Box("Needle", 0, 0, machine.gameObject, 0.2f, "Untagged");
+        machine.MachinePointer = Make("MachinePointer", -1.5f, 1.6f, null, false);
+        machine.PBar = cleaning.PBar;
+        cleaning.TattooMachine = machine.gameObject;
+        machine.CameraButton = cleaning.CameraButton = MakeButton("CameraButton", cleaning.CameraBtn, 5, -4, null, false);
+        cleaning.frame = Make("Frame", 0, 0, null, false);
+        cleaning.NextCustButton = MakeButton("NextCustButton", cleaning.NextCustomer, 2, -4, cleaning.frame);
+        MakeButton("Home", cleaning.Home, -2, -4, cleaning.frame);
+        cleaning.NextBodyButton = MakeButton("NextBodyButton", cleaning.NextTattoo, 6, -4, null, false);
+        cleaning.BackBtn = MakeButton("BackBtn", cleaning.BackButton, -6, 4);
     }
 }

@@ -79,4 +79,20 @@ public class CleaningTests : GameTest
         Assert.Equal(1f, Alpha("SprayEffect"));
         Assert.False(Get("SprayBottle2").activeSelf);
     }
+
+    [Fact]
+    public void HintPulsesToFourFifthsAndBackAndPointerRocksBetweenMinusAndPlus25Degrees()
+    {
+        Program.Start(3);
+        Play("wait 0.5");
+        Assert.InRange(Get("PovidoneHint").transform.localScale.x, 0.8f, 0.81f);
+        Play("wait 0.5");
+        Assert.InRange(Get("PovidoneHint").transform.localScale.x, 0.99f, 1f);
+        Play("press Povidone");
+        foreach (float angle in new[] { -25f, 25f, -25f })
+        {
+            Play("wait 0.7");
+            Assert.InRange(Get("CottonPointer").transform.eulerAngles.z, angle - 1.5f, angle + 1.5f);
+        }
+    }
 }
