@@ -6,16 +6,16 @@ using UnityEngine;
 public class MusicControllar : MonoBehaviour {
 
 	public static MusicControllar Instance;
-	MusicControllar[] _Instance;
+	MusicControllar[] _Instances;
 	void Awake ()
 	{
-		_Instance = FindObjectsOfType<MusicControllar> ();
+		_Instances = FindObjectsOfType<MusicControllar> ();
 
-		for (int i = 0; i < _Instance.Length; i++) {
+		for (int i = 0; i < _Instances.Length; i++) {
 
-			if (_Instance [i] != this) {
+			if (_Instances [i] != this) {
 
-				Destroy (_Instance [i].gameObject);
+				Destroy (_Instances [i].gameObject);
 			}
 		}
 
