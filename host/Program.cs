@@ -119,7 +119,7 @@ public static class Program
 
     static void Wait(float seconds)
     {
-        for (int i = 0; i < Math.Round(seconds * 60); i++)
+        for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++)
         {
             Engine.Step();
         }
